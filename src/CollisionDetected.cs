@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Has a trigger handler with an empty body, so entering the trigger does nothing.
+/// </summary>
+public class CollisionDetected : MonoBehaviour {
+  		
+
+
+
+	void OnTriggerEnter(Collider col)
+	{
+
+	}
+}
