@@ -206,7 +206,7 @@ public static class Host
 		finish.reward_yellowbar = Picture("RewardBar");
 		Drive opponent = Obj("Opponent", tag: "OpponentCar").AddComponent<Drive>();
 		opponent.movementSpeed = 10f;
-		Obj("Trigger").AddComponent<onTriger>();
+		Obj("Trigger").AddComponent<onTriger>().drives = new[] { opponent };
 		Obj("Obstacle").AddComponent<CollisionDetected>();
 
 		if (first)

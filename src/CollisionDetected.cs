@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Has a trigger handler with an empty body, so entering the trigger does nothing.
+/// Counts the player's crashes into this obstacle in "Car_crash", which the win screen shows.
 /// </summary>
 public class CollisionDetected : MonoBehaviour {
   		
@@ -10,6 +10,9 @@ public class CollisionDetected : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-
+		if (col.gameObject.tag == "Player")
+		{
+			PlayerPrefs.SetInt ("Car_crash", PlayerPrefs.GetInt ("Car_crash") + 1);
+		}
 	}
 }

@@ -27,10 +27,28 @@ public class FinshingLine : MonoBehaviour {
 	float reward_division;
 
 	bool onceAd;
+	float elapsed;
 	public void Start()
 	{
 		car = GameObject.FindGameObjectWithTag ("Player");
 		onceAd = true;
+	}
+
+	// The level timer: each whole second of game time goes into "Seconds", which rolls into
+	// "Minutes" at 60.
+	public void Update()
+	{
+		elapsed += Time.deltaTime;
+		if (elapsed >= 1f)
+		{
+			elapsed -= 1f;
+			PlayerPrefs.SetInt ("Seconds", PlayerPrefs.GetInt ("Seconds") + 1);
+			if (PlayerPrefs.GetInt ("Seconds") == 60)
+			{
+				PlayerPrefs.SetInt ("Seconds", 0);
+				PlayerPrefs.SetInt ("Minutes", PlayerPrefs.GetInt ("Minutes") + 1);
+			}
+		}
 	}
 
 	public GameObject car;

@@ -64,9 +64,9 @@ public class Level1handler : MonoBehaviour {
 		_PauseCanvas.SetActive (false);
 	}
 	public void PausePanel_MainMenuButton () {
-        // loadingVariable is set before the load so the loading scene can read it; 0 is used from
-        // this level.
-        LoadingScreen.loadingVariable = 0;
+        // loadingVariable is set before the load so the loading scene can read it; 1 goes on to
+        // the main menu.
+        LoadingScreen.loadingVariable = 1;
         SceneManager.LoadScene("LoadingScene");
 	}
 	public void PausePanel_RestartButton () {
@@ -84,7 +84,7 @@ public class Level1handler : MonoBehaviour {
 		Application.LoadLevel (1);
 	}
 	public void WinningCanvas_MainMenuButton () {
-        LoadingScreen.loadingVariable = 0;
+        LoadingScreen.loadingVariable = 1;
         SceneManager.LoadScene("LoadingScene");
 	}
 

@@ -205,9 +205,7 @@ public class LevelHandler : MonoBehaviour {
         {
             Admob.Instance().removeBanner("defaultBanner");
         }
-        // This path writes a "LoadingScreen" key instead of setting LoadingScreen.loadingVariable
-        // as the other menu exits do.
-        PlayerPrefs.SetInt("LoadingScreen", 1);
+        LoadingScreen.loadingVariable = 1;
         SceneManager.LoadScene("LoadingScene");
     }
 

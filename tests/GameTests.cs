@@ -242,7 +242,10 @@ public class GameTests
 	}
 
 	[Theory]
+	[InlineData("Level1", "PausePanel_MainMenuButton")]
+	[InlineData("Level1", "WinningCanvas_MainMenuButton")]
 	[InlineData("Level2", "PausePanel_MainMenuButton")]
+	[InlineData("Level2", "WinningCanvas_MainMenuButton")]
 	[InlineData("Level2", "PausePanel1_MainMenuButton")]
 	public void MainMenuButtons_ReachTheMainMenu(string level, string button)
 	{
@@ -298,5 +301,109 @@ public class GameTests
 	public void OpenCar_OpensTheStoreAddress()
 	{
 		Assert.Contains("open https://play.google.com/store/apps/details?id=", Run("load Level2", "tap OpenCar"));
+	}
+
+	[Fact]
+	public void Falls_TheFirstTwoReloadTheThirdShowsTheLosePanel()
+	{
+		Run("load Level2");
+		for (int fall = 1; fall <= 2; fall++)
+		{
+			Assert.Contains("scene: Level2 (5)", Run("enter FallZone"));
+			Run("wait 0.1");
+			Assert.Equal((3 - fall).ToString(), Get<Text>("FallsLeft").text);
+		}
+		Assert.DoesNotContain("scene:", Run("enter FallZone"));
+		Assert.False(On("LosingCanvas"));
+
+		string output = Run("wait 0.1");
+		Assert.True(On("LosingCanvas"));
+		Assert.Contains("analytics GameLose", output);
+		Assert.Contains("ad: level failed", output);
+		Assert.Equal(0, FallDetect.countCrash);
+	}
+
+	[Fact]
+	public void FinishLine_PaysUnlocksShowsTheResultsAndPauses()
+	{
+		PlayerPrefs.SetInt("LevelNumber", 1);
+		PlayerPrefs.SetInt("Seconds", 40);
+		string output = Run("load Level1", "enter FinishLine");
+		Assert.True(On("WinningCanvas"));
+		Assert.Equal(500, PlayerPrefs.GetInt("Earnings"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
+		Assert.Equal(new[] { "40", "0", "591" }, new[] { Get<Text>("Time").text, Get<Text>("Crashes").text, Get<Text>("Reward").text });
+		Assert.Equal(0.4f, Get<Image>("TimeBar").fillAmount);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Contains("analytics GameWin", output);
+		Assert.Contains("ad: level completed", output);
+	}
+
+	[Fact]
+	public void FinishLine_PaysFiveHundredTimesTheLevelAndUnlocksTheNext()
+	{
+		for (int level = 1; level <= 10; level++)
+		{
+			PlayerPrefs.DeleteAll();
+			PlayerPrefs.SetInt("LevelNumber", level);
+			Run("load Level" + level, "enter FinishLine");
+			Assert.Equal(500 * level, PlayerPrefs.GetInt("Earnings"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Level" + (level + 1)));
+		}
+	}
+
+	[Theory]
+	[InlineData(0, 10, "10", "1120")]
+	[InlineData(0, 20, "20", "742")]
+	[InlineData(0, 40, "40", "591")]
+	[InlineData(0, 50, "50", "378")]
+	[InlineData(0, 59, "59", "235")]
+	[InlineData(1, 15, "75", "176")]
+	[InlineData(1, 40, "100", "139")]
+	public void FinishLine_TimeBonusFallsAsTimeRises(int minutes, int seconds, string time, string bonus)
+	{
+		PlayerPrefs.SetInt("Minutes", minutes);
+		PlayerPrefs.SetInt("Seconds", seconds);
+		Run("load Level2", "enter FinishLine");
+		Assert.Equal(time, Get<Text>("Time").text);
+		Assert.Equal(bonus, Get<Text>("Reward").text);
+	}
+
+	[Fact]
+	public void Trigger_SetsItsDriveObjectsMoving()
+	{
+		Run("load Level3", "wait 1");
+		Assert.Equal(default, Find("Opponent").transform.position);
+
+		Run("enter Trigger", "wait 2");
+		Assert.Equal(new Vector3(0f, 0f, 20f), Find("Opponent").transform.position);
+
+		Run("load Level3");
+		Find("Opponent").tag = "MovingUpHelicopter";
+		Run("enter Trigger", "wait 1");
+		Assert.Equal(new Vector3(0f, 10f, 0f), Find("Opponent").transform.position);
+	}
+
+	[Fact]
+	public void Obstacles_CountCrashesForTheWinScreen()
+	{
+		Run("load Level2", "enter Obstacle", "enter Obstacle", "enter FinishLine");
+		Assert.Equal("2", Get<Text>("Crashes").text);
+		Assert.Equal(0.02f, Get<Image>("CrashBar").fillAmount);
+		Assert.Equal(0, PlayerPrefs.GetInt("Car_crash"));
+	}
+
+	[Fact]
+	public void LevelTimer_CountsGameTimeFromCarSelection()
+	{
+		PlayerPrefs.SetInt("Seconds", 30);
+		PlayerPrefs.SetInt("LevelNumber", 1);
+		Run("load Car_Selection", "tap carSelection_PlayButton", "wait 65");
+		Assert.Equal(1, PlayerPrefs.GetInt("Minutes"));
+		Assert.InRange(PlayerPrefs.GetInt("Seconds"), 4, 5);
+
+		int seconds = PlayerPrefs.GetInt("Seconds");
+		Run("load Level2", "tap RCCPanel_PauseButton", "wait 5");
+		Assert.Equal(seconds, PlayerPrefs.GetInt("Seconds"));
 	}
 }
