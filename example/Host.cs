@@ -209,26 +209,20 @@ public static class Host
 		Obj("Trigger").AddComponent<onTriger>().drives = new[] { opponent };
 		Obj("Obstacle").AddComponent<CollisionDetected>();
 
+		dynamic level = first ? handler.AddComponent<Level1handler>() : (Component)handler.AddComponent<LevelHandler>();
+		level._PauseCanvas = pause;
+		level._WinningCanvas = winning;
+		level.cars = cars;
+		level.RccCamera = camera;
+		level.RccCanvas = canvas;
 		if (first)
 		{
-			Level1handler level = handler.AddComponent<Level1handler>();
-			level._PauseCanvas = pause;
-			level._WinningCanvas = winning;
 			level.settingCanvas = setting;
-			level.cars = cars;
-			level.RccCamera = camera;
-			level.RccCanvas = canvas;
 		}
 		else
 		{
-			LevelHandler level = handler.AddComponent<LevelHandler>();
-			level._PauseCanvas = pause;
-			level._WinningCanvas = winning;
 			level.losingCanvas = losing;
 			level.webParent = web;
-			level.cars = cars;
-			level.RccCamera = camera;
-			level.RccCanvas = canvas;
 		}
 	}
 }
