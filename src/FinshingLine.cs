@@ -55,7 +55,7 @@ public class FinshingLine : MonoBehaviour {
 	public void OnTriggerEnter(Collider col)
 	{
 		
-		if (gameObject.tag == "FinishingLine")
+		if (gameObject.tag == "FinishingLine" && col.gameObject.tag == "Player" && onceAd == true)
 		{
 
 
@@ -146,8 +146,10 @@ public class FinshingLine : MonoBehaviour {
 					
 						minutes = (minutes * 60);
 						seconds = minutes + seconds;
-						// Over a minute the bonus is 176 above 70 s and 139 above 95 s; from 61 to
-						// 70 s the value is left as it was.
+						// Over a minute the bonus is 235 up to 70 s, as above 58 s, 176 above 70 s and
+						// 139 above 95 s.
+						reward_division = 23.5f;
+						reward_division = reward_division * 10;
 						if (seconds > 70) {
 								
 								reward_division = 17.6f;
@@ -161,9 +163,9 @@ public class FinshingLine : MonoBehaviour {
 						}
 				} else {
 						
-						// Under a minute the bonus falls as time rises: 1120 under 15 s down to
-						// 235 above 58 s. Exactly 15 s matches no case.
-						if (seconds < 15) {
+						// Under a minute the bonus falls as time rises: 1120 up to 15 s down to
+						// 235 above 58 s.
+						if (seconds <= 15) {
 								reward_division = 112.0f;
 								reward_division = reward_division * 10;
 								
@@ -212,14 +214,14 @@ public class FinshingLine : MonoBehaviour {
 				}
 			
 
-				// The integer division happens before the conversion, so 1250 coins gives 12, and
-				// fill amounts are clamped to 1.
-				reward_yellowbar.GetComponent <Image> ().fillAmount = (Convert.ToSingle (PlayerPrefs.GetInt ("Earnings") / 100));
+				// Fill amounts are clamped to 1.
+				reward_yellowbar.GetComponent <Image> ().fillAmount = reward_division;
 
 		}
 
-		// Runs on any trigger entry, not only the finish line tag; onceAd is never cleared here.
-		if (onceAd == true) {
+		// Runs on the player's first entry, whatever this object's tag.
+		if (onceAd == true && col.gameObject.tag == "Player") {
+			onceAd = false;
 
 			// Pauses the game while the win panel is shown.
 			Time.timeScale = 0;

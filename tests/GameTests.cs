@@ -328,15 +328,20 @@ public class GameTests
 	{
 		PlayerPrefs.SetInt("LevelNumber", 1);
 		PlayerPrefs.SetInt("Seconds", 40);
-		string output = Run("load Level1", "enter FinishLine");
+		Run("load Level1");
+		Find("FinishLine").SendMessage("OnTriggerEnter", Find("Opponent").AddComponent<Collider>());
+		Assert.False(On("WinningCanvas"));
+		Assert.Equal(1f, Time.timeScale);
+
+		string output = Run("enter FinishLine", "enter FinishLine");
 		Assert.True(On("WinningCanvas"));
 		Assert.Equal(500, PlayerPrefs.GetInt("Earnings"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
 		Assert.Equal(new[] { "40", "0", "591" }, new[] { Get<Text>("Time").text, Get<Text>("Crashes").text, Get<Text>("Reward").text });
 		Assert.Equal(0.4f, Get<Image>("TimeBar").fillAmount);
 		Assert.Equal(0f, Time.timeScale);
-		Assert.Contains("analytics GameWin", output);
-		Assert.Contains("ad: level completed", output);
+		Assert.Equal(1, output.Split("analytics GameWin").Length - 1);
+		Assert.Equal(1, output.Split("ad: level completed").Length - 1);
 	}
 
 	[Fact]
