@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
@@ -67,7 +66,7 @@ public class FinshingLine : MonoBehaviour {
 			if (display_level == 1)
 			{
 				PlayerPrefs.SetInt("Earnings",500+ PlayerPrefs.GetInt ("Earnings"));
-				// current keeps this win's base payout, which is added to the time bonus below.
+				// current keeps this win's base payout.
 				PlayerPrefs.SetInt("current",500);
 				PlayerPrefs.SetInt ("Level2", 1);
 			}
@@ -139,8 +138,8 @@ public class FinshingLine : MonoBehaviour {
 
 			car_crash = PlayerPrefs.GetInt ("Car_crash");
 			crash.text = car_crash.ToString ();
-			 seconds = Convert.ToSingle (PlayerPrefs.GetInt ("Seconds"));
-			 minutes = Convert.ToSingle (PlayerPrefs.GetInt ("Minutes"));
+			 seconds = PlayerPrefs.GetInt ("Seconds");
+			 minutes = PlayerPrefs.GetInt ("Minutes");
 				// Total time in seconds, e.g. 1 min 20 s gives 80.
 				if (minutes > 0) {
 					
@@ -191,20 +190,18 @@ public class FinshingLine : MonoBehaviour {
 								reward_division = reward_division * 10;
 						}
 				}
-				timer.text = (seconds).ToString ();
+				timer.text = seconds.ToString ();
 
 
 
 
 				
 				// The bar is full at 100 seconds.
-				timer_yellowbar.GetComponent <Image> ().fillAmount = (seconds) / 100f;
-				crash_yellowbar.fillAmount = ((PlayerPrefs.GetInt ("Car_crash")) / 100f);
+				timer_yellowbar.fillAmount = seconds / 100f;
+				crash_yellowbar.fillAmount = PlayerPrefs.GetInt ("Car_crash") / 100f;
 				// Cleared after display so the next level counts crashes from zero.
 				PlayerPrefs.SetInt ("Car_crash", 0);
 				reward.text = reward_division.ToString ();
-				
-				float setlimit = reward_division + (Convert.ToSingle (PlayerPrefs.GetInt ("current")));
 
 				if (reward_division > 1000) {
 						// Scales the bonus for the bar, e.g. 1120 gives 1.12 and 742 gives 1.484.
@@ -215,7 +212,7 @@ public class FinshingLine : MonoBehaviour {
 			
 
 				// Fill amounts are clamped to 1.
-				reward_yellowbar.GetComponent <Image> ().fillAmount = reward_division;
+				reward_yellowbar.fillAmount = reward_division;
 
 		}
 
