@@ -77,7 +77,6 @@ public class Level_LoadingHandler : MonoBehaviour
         // Level 1 is marked unlocked on every visit, so its key is always 1 after the menu has
         // been opened once.
         PlayerPrefs.SetInt("Level1", 1);
-        int num = PlayerPrefs.GetInt("LevelNumber");
       
         if (PlayerPrefs.GetInt("Level2") == 1)
         {
