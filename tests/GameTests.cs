@@ -7,7 +7,7 @@ using Xunit;
 // The scripts share statics (PlayerPrefs, carSelected, countCrash, loadingVariable), so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs, played through the example host's commands and scene table as a user would.</summary>
+/// <summary>The game's screens and levels, played through the example host's commands and scene table as a user would.</summary>
 public class GameTests
 {
 	public GameTests()
